@@ -149,7 +149,7 @@ public class Game : MonoBehaviour
     
     private float GuideDistance;//新手引导触发的距离
     private float GameDistance = 29200f;//游戏通关的距离
-    private float LastGameDistance = 292100f;
+    private float LastGameDistance = 29100f;
     private int AddCurrentDistance = 1;//增加滚动的距离
     private int MinAddCurrentDistance = 1;
     private int MaxAddCurrentDistance = 2;
@@ -623,6 +623,9 @@ public class Game : MonoBehaviour
         SkinIcon_BrushCapacity.SetActive(false);
         SkinIcon_Inv.SetActive(false);
         SkinIcon_Conversion.SetActive(false);
+        Base.Instance.IsCancelAddBrushCapacity();
+        Base.Instance.IsCancelAddInvTime();
+        Base.Instance.IsCancelAddConversion();
         BrushCount = Base.Instance.GetBrushCapacity();
         InvincibeTime = Base.Instance.GetInvTime();
         Conversion = Base.Instance.GetConversion();
@@ -756,9 +759,7 @@ public class Game : MonoBehaviour
     {
         if (IsRunTrapObs) return;
         IsRunTrapObs = true;
-        // This resets RunTrap2Count, not RunTrapObsCount. The explosion-box spawn counter carries
-        // over from the previous wave.
-        RunTrap2Count = 0;
+        RunTrapObsCount = 0;
         RunTrapObsAllCount = 0;
         CanRunTrapObs = false;
     }

@@ -194,7 +194,7 @@ public class LuckDrawScript : MonoBehaviour {
     /// before calling Draw.
     /// </summary>
     private void Draw (string Id) {
-        SetGameStar(NeedStar);
+        SetGameStar(-NeedStar);
         DrawResult();
     }
 
