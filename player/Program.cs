@@ -109,7 +109,7 @@ public static class Program
         return true;
     }
 
-    public static void Wait(float seconds)
+    static void Wait(float seconds)
     {
         for (int i = (int)Math.Round(seconds / FrameTime); i > 0; i--) EngineHost.Frame(FrameTime);
     }
