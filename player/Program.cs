@@ -118,11 +118,11 @@ public static class Program
 
     static Vector2 Point(string[] words) => new Vector2(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
 
-    /// <summary>The active tree as text: names, local positions, texts, images, sliders.</summary>
+    /// <summary>The active tree as text: names, local positions, sizes, texts, images, sliders.</summary>
     static void Show(GameObject go, string indent)
     {
         if (!go.activeSelf) return;
-        var line = new StringBuilder(indent + go.name + " " + (Vector2)go.transform.localPosition);
+        var line = new StringBuilder(indent + go.name + " " + (Vector2)go.transform.localPosition + " size=" + ((RectTransform)go.transform).sizeDelta);
         Text text = go.GetComponent<Text>();
         Image image = go.GetComponent<Image>();
         Slider slider = go.GetComponent<Slider>();

@@ -323,7 +323,7 @@ public static class Scenes
         var obstacles = new List<GameObject>();
         for (int i = 0; i < 30; i++)
         {
-            GameObject obs = Img("Obstacle", prefabs, 0, 0, 50, 50).gameObject;
+            GameObject obs = Img("Obstacle_" + i, prefabs, 0, 0, 50, 50).gameObject;
             obs.GetComponent<Image>().sprite = Blank("Obstacle_" + i);
             obs.AddComponent<BoxCollider2D>().size = new Vector2(50, 50);
             obs.AddComponent<Obstacle>();

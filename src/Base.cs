@@ -235,14 +235,26 @@ public class Base : MonoBehaviour
             // Longs are stored as strings because PlayerPrefs has no long type; a malformed string
             // makes long.Parse throw.
             MaxBrushDurationTime = long.Parse(PlayerPrefs.GetString("MaxBrushDurationTime"));
+            if (MaxBrushDurationTime > GetNowTime())
+            {
+                BrushCapacity = MaxBrushCapacity;
+            }
         }
         if (PlayerPrefs.HasKey("MaxInvDurationTime"))
         {
             MaxInvDurationTime = long.Parse(PlayerPrefs.GetString("MaxInvDurationTime"));
+            if (MaxInvDurationTime > GetNowTime())
+            {
+                InvTime = MaxInvTime;
+            }
         }
         if (PlayerPrefs.HasKey("MaxConversionDurationTime"))
         {
             MaxConversionDurationTime = long.Parse(PlayerPrefs.GetString("MaxConversionDurationTime"));
+            if (MaxConversionDurationTime > GetNowTime())
+            {
+                Conversion = MaxConversion;
+            }
         }
         if (PlayerPrefs.HasKey("StoryDistance"))
         {

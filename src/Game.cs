@@ -1827,6 +1827,7 @@ public class Game : MonoBehaviour
             return;
         }
         MapMoveSpeed = MapMinMoveSpeed;//恢复原速度
+        AddCurrentDistance = MinAddCurrentDistance;
         role.CancelAddSpeed(true);//结束角色加速的状态
     }
     public void GetBrushProp()

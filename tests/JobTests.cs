@@ -244,8 +244,11 @@ public class JobTests : PlayerTest
         Assert.Equal(-4, BlockStep(), 3);
         Assert.Equal(start + 1, Game.Instance.GetGameDistance());
         Until(() => Game.Instance.GetGameDistance() > 23000, 420);
-        foreach (string item in new[] { "Block(Clone)", "trap(Clone)", "trap1(Clone)", "Obstacle(Clone)", "Prop(Clone)", "trapObs(Clone)" })
+        foreach (string item in new[] { "Block(Clone)", "trap(Clone)", "trap1(Clone)", "Prop(Clone)", "trapObs(Clone)" })
             Assert.True(Children("Map", item, false).Count > 0, item);
+        // Past 22000 the bands only hold kinds 24 and up, and each obstacle is made from its kind.
+        Assert.NotEmpty(Obstacles());
+        Assert.All(Obstacles(), o => Assert.True(int.Parse(o.name[9..^7]) >= 24, o.name));
         Assert.InRange(Children("Map", "Block(Clone)", false).Count, 1, 150);
     }
 
@@ -269,9 +272,9 @@ public class JobTests : PlayerTest
         Assert.True(Find("Eraser").transform.localPosition.x < eraser);
         Assert.NotEmpty(Children("Ghosts", "New Game Object"));
 
-        Until(() => Find("Obstacle(Clone)") != null, 30);
+        Until(() => Obstacles().Count > 0, 30);
         ink = Ink();
-        GameObject obstacle = Find("Obstacle(Clone)");
+        GameObject obstacle = Obstacles()[0];
         Touch(obstacle, false);
         Assert.False(obstacle.activeSelf);
         Assert.Equal(ink + 5, Ink());
@@ -289,7 +292,9 @@ public class JobTests : PlayerTest
         Assert.Equal(-6, BlockStep(), 3);
         Assert.Equal(distance + 2, Game.Instance.GetGameDistance());
         Do("up", "wait 0.5");
+        distance = Game.Instance.GetGameDistance();
         Assert.Equal(-4, BlockStep(), 3);
+        Assert.Equal(distance + 1, Game.Instance.GetGameDistance());
     }
 
     [Fact]
@@ -407,7 +412,8 @@ public class JobTests : PlayerTest
         Assert.Equal(distance, Game.Instance.GetGameDistance());
         Assert.Null(Find("Broken"));
         for (int i = 0; i < 101; i++) Do("down 500 500", "up");
-        Assert.Equal(1, Game.Instance._Sprint.GetValue());
+        Do("show SprintFill");
+        Assert.Contains("SprintFill (0, 0) size=(600, 40)", Output);
         Do("collide Role BoundaryImg", "wait 0.1");
         Assert.NotNull(Find("Broken"));
         Assert.Null(Find("Sprint"));
@@ -462,6 +468,10 @@ public class JobTests : PlayerTest
         Assert.True(Base.Instance.GetDoodlingState("Doodling_0"));
         Assert.Equal(distance, Base.Instance.GetStoryMaxDistance(0, out _));
         Assert.True(Base.Instance.GetGuideState());
+        Do("click LuckDrawCloseBtn");
+        StoryGame();
+        Assert.NotNull(Find("SkinIcon_Inv"));
+        Assert.Equal(15, Base.Instance.GetInvTime());
     }
 
     [Fact]
@@ -469,8 +479,8 @@ public class JobTests : PlayerTest
     {
         Do("wait 2");
         Assert.Equal(new Vector2(1920, 1080), Get<RectTransform>("Bg").sizeDelta);
-        Assert.Equal(new Vector2(960, 540), Get<RectTransform>("BgPaper").sizeDelta);
-        Assert.Equal(new Vector2(120, 60), (Vector2)Find("BgPaper").transform.localPosition);
+        Do("show BgPaper");
+        Assert.Contains("BgPaper (120, 60) size=(960, 540)", Output);
     }
 
     [Fact]

@@ -113,6 +113,19 @@ public abstract class PlayerTest : IDisposable
         return block.localPosition.x - x;
     }
 
+    /// <summary>The obstacles on the page, named by their kind: Obstacle_N(Clone).</summary>
+    protected static List<GameObject> Obstacles()
+    {
+        var found = new List<GameObject>();
+        Transform map = Find("Map").transform;
+        for (int i = 0; i < map.childCount; i++)
+        {
+            GameObject child = map.GetChild(i).gameObject;
+            if (child.activeSelf && child.name.StartsWith("Obstacle_")) found.Add(child);
+        }
+        return found;
+    }
+
     /// <summary>A story game played to the red line, through the page, to the desktop.</summary>
     protected void PlayToDesktop()
     {
