@@ -65,14 +65,16 @@ public abstract class PlayerTest : IDisposable
     /// <summary>Ink left, read off HeartImg's fill.</summary>
     protected static int Ink(int capacity = 300) => (int)Math.Round(Get<Image>("HeartImg").fillAmount * capacity);
 
-    protected static List<GameObject> Children(string parent, string name, bool activeOnly = true)
+    protected static List<GameObject> Children(string parent, string name, bool activeOnly = true) => Children(parent, n => n == name, activeOnly);
+
+    protected static List<GameObject> Children(string parent, Func<string, bool> name, bool activeOnly = true)
     {
         var found = new List<GameObject>();
         Transform t = Find(parent).transform;
         for (int i = 0; i < t.childCount; i++)
         {
             GameObject child = t.GetChild(i).gameObject;
-            if (child.name == name && (child.activeSelf || !activeOnly)) found.Add(child);
+            if (name(child.name) && (child.activeSelf || !activeOnly)) found.Add(child);
         }
         return found;
     }
@@ -114,17 +116,7 @@ public abstract class PlayerTest : IDisposable
     }
 
     /// <summary>The obstacles on the page, named by their kind: Obstacle_N(Clone).</summary>
-    protected static List<GameObject> Obstacles()
-    {
-        var found = new List<GameObject>();
-        Transform map = Find("Map").transform;
-        for (int i = 0; i < map.childCount; i++)
-        {
-            GameObject child = map.GetChild(i).gameObject;
-            if (child.activeSelf && child.name.StartsWith("Obstacle_")) found.Add(child);
-        }
-        return found;
-    }
+    protected static List<GameObject> Obstacles() => Children("Map", n => n.StartsWith("Obstacle_"));
 
     /// <summary>A story game played to the red line, through the page, to the desktop.</summary>
     protected void PlayToDesktop()
