@@ -78,10 +78,11 @@ public class AudioControl : MonoBehaviour
         {
             MusicAudio.clip = audioDict[path];
 
-            // The callback fires after one clip length; stopping or replacing the music does not
-            // cancel the pending coroutine.
+            // The callback fires after one clip length; stopping or replacing the music cancels the
+            // pending coroutine.
             float time = MusicAudio.clip.length;
             MusicAudio.Play();
+            StopAllCoroutines();
             StartCoroutine(PlayMusicAfter(time, _callback));
         }
     }
@@ -99,6 +100,7 @@ public class AudioControl : MonoBehaviour
     public void StopMusic()
     {
         MusicAudio.Stop();
+        StopAllCoroutines();
     }
 
     public void PlaySound(string path)

@@ -116,7 +116,7 @@ public class BookScript : MonoBehaviour
 
     void PrePage()
     {
-        if (CurrentPageIndex == MaxPageIndex)
+        if (CurrentPageIndex > MaxPageIndex)
         {
             SuccessPage.SetActive(false);
         }
@@ -140,11 +140,11 @@ public class BookScript : MonoBehaviour
     {
         CurrentPageIndex++;
 
-        // Clamped back to 29, so PrePage from the success page hides it and shows page 28.
+        // Held at one past 29, so PrePage from the success page hides it and shows page 29.
         if (CurrentPageIndex > MaxPageIndex)
         {
             SuccessPage.SetActive(true);
-            CurrentPageIndex = MaxPageIndex;
+            CurrentPageIndex = MaxPageIndex + 1;
             return;
         }
 

@@ -32,6 +32,7 @@ public class CountDown : MonoBehaviour
         ScaleSpeed = 0.02f;
         // Each call runs every 0.01 s and moves the scale by 0.02, so a full swing from 0.8 to 1.5
         // takes about 35 calls, roughly a third of a second.
+        CancelInvoke("ScaleText");
         InvokeRepeating("ScaleText", 0, 0.01f);
 
         // Resetting to 1 after starting the pulse keeps the scale inside the 0.8 to 1.5 band where

@@ -494,8 +494,9 @@ public class Game : MonoBehaviour
         IsMoveEraser = false;//橡皮擦停止移动
         GameState = false;//游戏暂停运行
         role.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
-        AndroidJavaClass m_Plugin = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        m_Plugin.GetStatic<AndroidJavaObject>("currentActivity").Call<string>("fullVideo", 0);//显示插屏广告
+        using (AndroidJavaClass m_Plugin = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject activity = m_Plugin.GetStatic<AndroidJavaObject>("currentActivity"))
+            activity.Call<string>("fullVideo", 0);//显示插屏广告
     }
     //游戏结束
     public void GameOver()
@@ -575,8 +576,9 @@ public class Game : MonoBehaviour
         Pencil.SetActive(false);
         PlayGameMusic();
         GameStart();
-        AndroidJavaClass m_Plugin = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        m_Plugin.GetStatic<AndroidJavaObject>("currentActivity").Call<string>("showBanner", 0);
+        using (AndroidJavaClass m_Plugin = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject activity = m_Plugin.GetStatic<AndroidJavaObject>("currentActivity"))
+            activity.Call<string>("showBanner", 0);
     }
     //播放游戏背景音乐
     void PlayGameMusic()
@@ -1866,7 +1868,7 @@ public class Game : MonoBehaviour
     {
         if (GhostArr.Count > 0)
         {
-            for (int i = 0; i < GhostArr.Count; i++)
+            for (int i = GhostArr.Count - 1; i >= 0; i--)
             {
                 GameObject o = GhostArr[i];
                 ChnageGhostColor(o, i);

@@ -72,13 +72,13 @@ public class GuideScript : MonoBehaviour {
         Vector2 to = Guide0EndPosi.localPosition;
         Vector2 from = Guide0StartPosi.localPosition;
 
-        // preTime is the slope dx/dy, so dividing dx by it leaves dy: MoveVx = dy * 0.1 and MoveVy
-        // = dy * dy / dx * 0.1. With dx 300 and dy 150 the step is (15, 7.5), which keeps the
-        // start-to-end direction. Equal y values make preTime infinite and the step zero.
+        // preTime is the slope dx/dy; dividing dx and dy by its size gives the step
+        // (dx, dy) * |dy / dx| * 0.1, which keeps the start-to-end direction. With dx 300 and dy 150
+        // the step is (15, 7.5). Equal y values make preTime infinite and the step zero.
         float preTime = (to.x - from.x) / (to.y - from.y);
 
-        MoveVx =  (to.x - from.x) / preTime * 0.1f;
-        MoveVy = (to.y - from.y) / preTime * 0.1f;
+        MoveVx =  (to.x - from.x) / Mathf.Abs(preTime) * 0.1f;
+        MoveVy = (to.y - from.y) / Mathf.Abs(preTime) * 0.1f;
 
         InitGuide();
     }

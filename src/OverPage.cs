@@ -137,9 +137,9 @@ public class OverPage : MonoBehaviour
         Base.Instance.SetGameStarCount(StarCount);
 
         // This calls a method on the Android activity, so it only works on an Android device.
-        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");     
-        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");  
-        jo.Call<string>("showChap", new object[] { 0 });
+        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+            jo.Call<string>("showChap", new object[] { 0 });
     }
 
    

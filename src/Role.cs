@@ -79,6 +79,7 @@ public class Role : MonoBehaviour
     #region 增加速度
     public void AddSpeed(){
         SetAddSpeedState(true);
+        CancelInvoke("SetAddSpeedStateToFalse");
         GetComponent<GhostEffect>().StartRun();
         //如果当前位置 小于-0.5f;
         if (GetComponent<Rigidbody2D>().transform.localPosition.x<-0.5)

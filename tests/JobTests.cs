@@ -442,7 +442,7 @@ public class JobTests : PlayerTest
         Assert.Equal("死亡", TextOf("BookTitle"));
         Do("click PreBtn");
         Assert.Null(Find("SuccessPage"));
-        Assert.Equal("疾病", TextOf("BookTitle"));
+        Assert.Equal("死亡", TextOf("BookTitle"));
         Do("click BookCloseBtn", "click BookBtn", "click PreBtn");
         Assert.Null(Find("Book"));
         Do("click BookBtn", "click BookHomeBtn");

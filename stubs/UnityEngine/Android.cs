@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         public AndroidJavaObject(string className, params object[] args)
         {
@@ -16,6 +16,10 @@ namespace UnityEngine
         {
             Console.WriteLine("[ad] " + methodName);
             return default;
+        }
+
+        public void Dispose()
+        {
         }
     }
 

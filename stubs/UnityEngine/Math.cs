@@ -107,6 +107,8 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public static float Abs(float f) => MathF.Abs(f);
+
         public static float Ceil(float f) => MathF.Ceiling(f);
 
         public static int FloorToInt(float f) => (int)MathF.Floor(f);

@@ -200,6 +200,8 @@ namespace UnityEngine
         public void CancelInvoke(string methodName) => EngineHost.invokes.RemoveAll(i => i.target == this && i.method == methodName);
 
         public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartCoroutine(this, routine);
+
+        public void StopAllCoroutines() => EngineHost.StopCoroutines(this);
     }
 
     public class Transform : Component
